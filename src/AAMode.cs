@@ -1,0 +1,13 @@
+using System;
+
+[Serializable]
+public enum AAMode
+{
+	FXAA2,
+	FXAA3Console,
+	FXAA1PresetA,
+	FXAA1PresetB,
+	NFAA,
+	SSAA,
+	DLAA,
+}

@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public enum BokehDestination
+{
+	Background = 1,
+	Foreground = 2,
+	BackgroundAndForeground = 3,
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public enum Dof34QualitySetting
+{
+	OnlyBackground = 1,
+	BackgroundAndForeground = 2,
+}

@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public enum DofBlurriness
+{
+	Low = 1,
+	High = 2,
+	VeryHigh = 4,
+}

@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public enum EdgeDetectMode
+{
+	TriangleDepthNormals,
+	RobertsCrossDepthNormals,
+	SobelDepth,
+	SobelDepthThin,
+	TriangleLuminance,
+}

@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public enum SunShaftsResolution
+{
+	Low,
+	Normal,
+	High,
+}
