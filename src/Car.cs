@@ -255,8 +255,9 @@ public class Car : MonoBehaviour
     {
         int bi = UnityEngine.Random.Range(0, 1);
         Debug.Log(bi);
-        // This sets only the local flag, which blocks forward drive.
+        // The local flag blocks forward drive; the game script stops its countdown.
         outOfTime = true;
+        gameScript.OutOfTime();
     }
 
     public virtual void Clear()

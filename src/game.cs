@@ -78,8 +78,9 @@ public class game : MonoBehaviour
             }
             else
             {
-                // Clamps at zero; this method does not end the attempt.
+                // Clamps at zero and ends the attempt out of time.
                 timeLeft = 0;
+                carScript.OutOfTime();
             }
         }
         if (setTimer)
