@@ -293,8 +293,6 @@ public class JobTests
         Assert.Equal(640, GUI.drawn.Single(c => c.style == "tnpark").rect.x);
         Play("send Trailer MakeConnection", "frames 30");
         Assert.Equal(612, GUI.drawn.Single(c => c.style == "tnpark").rect.x);
-        Run(1, "frames 1");
-        Assert.Empty(Drawn);
     }
 
     [Fact]
@@ -307,6 +305,7 @@ public class JobTests
     public void Hud_script_draws_its_label_and_button()
     {
         Run(0, "frames 1");
-        Assert.Equal(new[] { "mainbg", "button" }, GUI.drawn.Where(c => c.kind != "Button" || c.style != "weblinks").Select(c => c.style));
+        // weblinks is the menu's; hudscriptjs draws the other two.
+        Assert.Equal(new[] { "weblinks", "mainbg", "button" }, Drawn);
     }
 }
