@@ -61,17 +61,19 @@ namespace UnityEngine
                     {
                         continue;
                     }
+                    Vector3 min = box.bounds.min;
+                    Vector3 max = box.bounds.max;
                     float near = 0;
                     float far = maxDistance;
                     for (int i = 0; i < 3 && near <= far; i++)
                     {
                         if (unit[i] == 0)
                         {
-                            far = origin[i] < box.bounds.min[i] || origin[i] > box.bounds.max[i] ? -1 : far;
+                            far = origin[i] < min[i] || origin[i] > max[i] ? -1 : far;
                             continue;
                         }
-                        float t1 = (box.bounds.min[i] - origin[i]) / unit[i];
-                        float t2 = (box.bounds.max[i] - origin[i]) / unit[i];
+                        float t1 = (min[i] - origin[i]) / unit[i];
+                        float t2 = (max[i] - origin[i]) / unit[i];
                         near = Math.Max(near, Math.Min(t1, t2));
                         far = Math.Min(far, Math.Max(t1, t2));
                     }
