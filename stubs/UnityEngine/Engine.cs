@@ -15,7 +15,7 @@ namespace UnityEngine
             Application.levelCount = levelCount;
             builder = build;
             PlayerPrefs.entries.Clear();
-            Input.held = new HashSet<KeyCode>();
+            Input.held = Input.heldBefore = new HashSet<KeyCode>();
             Load(level);
         }
 
