@@ -219,7 +219,7 @@ public class Car : MonoBehaviour
     {
         string tempVar = null;
         tempVar = col.gameObject.tag;
-        if ((tempVar == "cone") || (tempVar == "baricade") || (tempVar == "crate") || (tempVar == "fence") || (tempVar == "pole") || (tempVar == "wall") || (tempVar == "block") || (tempVar == "pipe"))
+        if (!crashed && ((tempVar == "cone") || (tempVar == "baricade") || (tempVar == "crate") || (tempVar == "fence") || (tempVar == "pole") || (tempVar == "wall") || (tempVar == "block") || (tempVar == "pipe")))
         {
             Crashed();
             ahcrap = 1;

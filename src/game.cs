@@ -98,14 +98,14 @@ public class game : MonoBehaviour
         if (isTrailer)
         {
             // Both flags are rewritten by the spot scripts every frame.
-            if (carParked == true && trailerParked == true)
+            if (carParked == true && trailerParked == true && !nextLevel)
             {
                 NextLevel();
             }
         }
         else
         {
-            if (carParked == true)
+            if (carParked == true && !nextLevel)
             {
                 NextLevel();
             }

@@ -8,7 +8,7 @@ public class hudscriptjs : MonoBehaviour
 	public virtual  void  Start (){}
 	public virtual  void  Update (){}
 	public virtual  void  OnGUI (){ GUI.skin=hud1;
-   GUI.Label(new Rect((float)(Screen.height/2),(float)(Screen.width/2),(float)(400),(float)(200)),"","mainbg");
+   GUI.Label(new Rect((float)(Screen.width/2),(float)(Screen.height/2),(float)(400),(float)(200)),"","mainbg");
 
       GUI.Button(new Rect((float)(100),(float)(100),(float)(100),(float)(100)),"fsdS");
 

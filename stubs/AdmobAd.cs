@@ -1,4 +1,6 @@
-// Stand-in for the ad service: it loads and shows nothing.
+// Stand-in for the ad service: it loads nothing and prints a line where an ad would show.
+using System;
+
 public class AdmobAd
 {
     private static readonly AdmobAd instance = new AdmobAd();
@@ -9,7 +11,5 @@ public class AdmobAd
     {
     }
 
-    public void ShowInterstitialAd()
-    {
-    }
+    public void ShowInterstitialAd() => Console.WriteLine("ShowInterstitialAd");
 }

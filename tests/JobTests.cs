@@ -155,8 +155,10 @@ public class JobTests
     [Fact]
     public void Truck_held_then_let_go_in_its_bay_clears_the_level()
     {
-        Run(1, "frames 150 UpArrow", "frames 2");
+        string output = Run(1, "frames 150 UpArrow", "frames 5");
         Assert.True(Game.carParked);
+        // Staying parked shows the interstitial once, not every frame.
+        Assert.Single(output.Split('\n'), line => line.Trim() == "ShowInterstitialAd");
         Assert.True(car.clear);
         Assert.Equal(1, PlayerPrefs.GetInt("level1"));
     }
@@ -307,5 +309,6 @@ public class JobTests
         Run(0, "frames 1");
         // weblinks is the menu's; hudscriptjs draws the other two.
         Assert.Equal(new[] { "weblinks", "mainbg", "button" }, Drawn);
+        Assert.Equal(new Rect(480, 320, 400, 200), GUI.drawn.Single(c => c.style == "mainbg").rect);
     }
 }
