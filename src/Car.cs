@@ -219,7 +219,7 @@ public class Car : MonoBehaviour
     {
         string tempVar = null;
         tempVar = col.gameObject.tag;
-        if (!crashed && ((tempVar == "cone") || (tempVar == "baricade") || (tempVar == "crate") || (tempVar == "fence") || (tempVar == "pole") || (tempVar == "wall") || (tempVar == "block") || (tempVar == "pipe")))
+        if ((tempVar == "cone") || (tempVar == "baricade") || (tempVar == "crate") || (tempVar == "fence") || (tempVar == "pole") || (tempVar == "wall") || (tempVar == "block") || (tempVar == "pipe"))
         {
             Crashed();
             ahcrap = 1;
@@ -232,6 +232,10 @@ public class Car : MonoBehaviour
 
     public virtual void Crashed()
     {
+        if (crashed)
+        {
+            return;
+        }
         // An interstitial is shown on every crash.
         AdmobAd.Instance().ShowInterstitialAd();
         int bi = UnityEngine.Random.Range(0, 2);

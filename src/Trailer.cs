@@ -12,7 +12,7 @@ public class Trailer : MonoBehaviour
     {
         var tmp = col.gameObject.tag;
         // These tags end the attempt for the truck as well.
-        if (!carScript.crashed && ((tmp == "cone") || (tmp == "baricade") || (tmp == "fence") || (tmp == "pole") || (tmp == "garadge") || (tmp == "block") || (tmp == "pipe")))
+        if ((tmp == "cone") || (tmp == "baricade") || (tmp == "fence") || (tmp == "pole") || (tmp == "garadge") || (tmp == "block") || (tmp == "pipe"))
         {
             carScript.Crashed();
         }

@@ -98,14 +98,14 @@ public class game : MonoBehaviour
         if (isTrailer)
         {
             // Both flags are rewritten by the spot scripts every frame.
-            if (carParked == true && trailerParked == true && !nextLevel)
+            if (carParked == true && trailerParked == true)
             {
                 NextLevel();
             }
         }
         else
         {
-            if (carParked == true && !nextLevel)
+            if (carParked == true)
             {
                 NextLevel();
             }
@@ -150,6 +150,10 @@ public class game : MonoBehaviour
 
     public virtual void NextLevel()
     {
+        if (nextLevel)
+        {
+            return;
+        }
         AdmobAd.Instance().ShowInterstitialAd();
         nextLevel = true;
         setTimer = true;
