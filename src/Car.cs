@@ -73,8 +73,6 @@ public class Car : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool k = true;
-
         if ((clear == false) && (crashed == false))
         {
             if (joyBrake.tapCount == 0)
@@ -84,16 +82,16 @@ public class Car : MonoBehaviour
                 carSpeed = ((int)(rigidbody.velocity.magnitude * 5));
             }
 
-            if ((joyBrake.tapCount > 0) || Input.GetKey(KeyCode.DownArrow) || (Input.GetKey(KeyCode.S) && !crashed && (!crashed)) || (clear == k))
+            if ((joyBrake.tapCount > 0) || Input.GetKey(KeyCode.DownArrow) || (Input.GetKey(KeyCode.S) && !crashed) || clear)
             {
                 // carSpeed is an int here, so every nonzero value takes the braking branch and 0
                 // takes the reverse branch.
                 if ((carSpeed > 0.01f) || !(carSpeed >= (-0.01f)))
                 {
-                    backLeft.brakeTorque = ((float)brakeTorque);
-                    backRight.brakeTorque = ((float)brakeTorque);
-                    frontLeft.brakeTorque = ((float)brakeTorque);
-                    frontRight.brakeTorque = ((float)brakeTorque);
+                    backLeft.brakeTorque = brakeTorque;
+                    backRight.brakeTorque = brakeTorque;
+                    frontLeft.brakeTorque = brakeTorque;
+                    frontRight.brakeTorque = brakeTorque;
 
                     backLeft.motorTorque = 0;
                     backRight.motorTorque = 0;
@@ -101,7 +99,7 @@ public class Car : MonoBehaviour
                     frontRight.motorTorque = 0;
                     // Zeroing the velocity stops the truck at once instead of letting it slow
                     // under brake torque.
-                    rigidbody.velocity = new Vector3(0, 0, 0);
+                    rigidbody.velocity = Vector3.zero;
                 }
                 else
                 {
@@ -110,7 +108,7 @@ public class Car : MonoBehaviour
                     frontRight.brakeTorque = 0;
                     frontLeft.brakeTorque = 0;
                     // Reverse torque goes to the back right wheel only and is scaled by deltaTime.
-                    backRight.motorTorque = ((maxTorque * (-1f)) * Time.deltaTime);
+                    backRight.motorTorque = -maxTorque * Time.deltaTime;
                 }
             }
             else
@@ -121,12 +119,12 @@ public class Car : MonoBehaviour
                 frontLeft.brakeTorque = 0;
                 // Any nonzero Vertical axis, negative included, drives forward, unless an end
                 // state is set.
-                if (((Input.GetAxis("Vertical")) != ((float)0)) && !crashed && !lostObj && !outOfTime && !clear)
+                if ((Input.GetAxis("Vertical") != 0) && !crashed && !lostObj && !outOfTime && !clear)
                 {
-                    backRight.motorTorque = ((maxTorque * 1f) * Time.deltaTime);
-                    backLeft.motorTorque = ((maxTorque * 1f) * Time.deltaTime);
-                    frontRight.motorTorque = ((maxTorque * 1f) * Time.deltaTime);
-                    frontLeft.motorTorque = ((maxTorque * 1f) * Time.deltaTime);
+                    backRight.motorTorque = maxTorque * Time.deltaTime;
+                    backLeft.motorTorque = maxTorque * Time.deltaTime;
+                    frontRight.motorTorque = maxTorque * Time.deltaTime;
+                    frontLeft.motorTorque = maxTorque * Time.deltaTime;
                 }
                 else
                 {
@@ -142,9 +140,9 @@ public class Car : MonoBehaviour
 
             // The body yaws directly at 60 degrees per second, at any speed, on top of the wheel
             // steer angle.
-            if ((Input.GetAxis("Horizontal")) != ((float)0))
+            if (Input.GetAxis("Horizontal") != 0)
             {
-                if (!(((float)Input.GetAxis("Horizontal")) <= ((float)0)))
+                if (!(Input.GetAxis("Horizontal") <= 0))
                 {
                     transform.Rotate(0, 60 * Time.deltaTime, 0);
                 }
@@ -154,15 +152,15 @@ public class Car : MonoBehaviour
                 }
             }
 
-            float a;
-            if ((Input.GetAxis("Horizontal")) != ((float)0))
+            float horizontal;
+            if (Input.GetAxis("Horizontal") != 0)
             {
-                a = Input.GetAxis("Horizontal");
-                if (!(a >= ((float)0)))
+                horizontal = Input.GetAxis("Horizontal");
+                if (!(horizontal >= 0))
                 {
                     // wheelAngle moves at turnSpeed degrees per second and is clamped to plus or
                     // minus maxAngle. For example, turnSpeed 90 at a 0.02 s step adds 1.8.
-                    if (!((((float)wheelAngle) <= (-maxAngle))))
+                    if (!(wheelAngle <= -maxAngle))
                     {
                         wheelAngle -= (turnSpeed * Time.deltaTime);
                     }
@@ -171,9 +169,9 @@ public class Car : MonoBehaviour
                         wheelAngle = (-maxAngle);
                     }
                 }
-                if (!(a <= ((float)0)))
+                if (!(horizontal <= 0))
                 {
-                    if (!((((float)wheelAngle) >= maxAngle)))
+                    if (!(wheelAngle >= maxAngle))
                     {
                         wheelAngle += (turnSpeed * Time.deltaTime);
                     }
@@ -189,7 +187,7 @@ public class Car : MonoBehaviour
             {
                 // Letting go of steering snaps the wheels straight with no easing back.
                 wheelAngle = 0;
-                a = 0;
+                horizontal = 0;
                 frontRight.steerAngle = 0;
                 frontLeft.steerAngle = 0;
             }
@@ -217,9 +215,8 @@ public class Car : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision col)
     {
-        string tempVar = null;
-        tempVar = col.gameObject.tag;
-        if ((tempVar == "cone") || (tempVar == "baricade") || (tempVar == "crate") || (tempVar == "fence") || (tempVar == "pole") || (tempVar == "wall") || (tempVar == "block") || (tempVar == "pipe"))
+        string otherTag = col.gameObject.tag;
+        if ((otherTag == "cone") || (otherTag == "baricade") || (otherTag == "crate") || (otherTag == "fence") || (otherTag == "pole") || (otherTag == "wall") || (otherTag == "block") || (otherTag == "pipe"))
         {
             Crashed();
             ahcrap = 1;
@@ -267,7 +264,7 @@ public class Car : MonoBehaviour
     public virtual void Clear()
     {
         // Stores 1 in PlayerPrefs under levelCode to mark this level finished.
-        PlayerPrefs.SetInt(((string)(levelCode)), 1);
+        PlayerPrefs.SetInt(levelCode, 1);
 
         clear = true;
     }
