@@ -51,8 +51,7 @@ public class game : MonoBehaviour
     public virtual void Start()
     {
         // If a trailer is present, the level also needs trailerParked.
-        GameObject tmp = GameObject.FindGameObjectWithTag("trailer");
-        if (tmp)
+        if (GameObject.FindGameObjectWithTag("trailer"))
         {
             isTrailer = true;
         }
@@ -74,7 +73,7 @@ public class game : MonoBehaviour
         {
             if (!(timeLeft <= 0))
             {
-                timeLeft -= 1 * Time.deltaTime;
+                timeLeft -= Time.deltaTime;
             }
             else
             {
@@ -88,7 +87,7 @@ public class game : MonoBehaviour
             // The delay timer counts up to timerDelay and then wraps to 0.
             if (!(timer >= timerDelay))
             {
-                timer += 1 * Time.deltaTime;
+                timer += Time.deltaTime;
             }
             else
             {
@@ -194,7 +193,6 @@ public class game : MonoBehaviour
     {
         Rect r = new Rect(0, 0, Screen.width, Screen.height);
         GUI.skin = skin;
-        var tmp = FormatTime();
 
         if (isTrailer)
         {
