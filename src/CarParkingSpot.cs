@@ -18,11 +18,11 @@ public class CarParkingSpot : MonoBehaviour
         int parkCounter = 0;
         Bounds spotBounds;
         float velocity;
-        GameObject tmp = GameObject.FindGameObjectWithTag("car");
+        GameObject car = GameObject.FindGameObjectWithTag("car");
         GameObject[] sensors;
 
         // With no object tagged "car", carParked keeps its last value.
-        if (tmp)
+        if (car)
         {
             spotBounds = gameObject.collider.bounds;
             sensors = GameObject.FindGameObjectsWithTag("carsensor");
@@ -38,7 +38,7 @@ public class CarParkingSpot : MonoBehaviour
             {
                 // Converts m/s to km/h. For example, 0.1 m/s is 0.36 km/h, which is under 0.5 and
                 // counts as stopped.
-                velocity = ((tmp.rigidbody.velocity.magnitude * 3.6f));
+                velocity = ((car.rigidbody.velocity.magnitude * 3.6f));
                 if (!(velocity >= 0.5f))
                 {
                     gameScript.carParked = true;

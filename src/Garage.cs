@@ -26,20 +26,19 @@ public class Garage : MonoBehaviour
         int parkCounter;
         Bounds spotBounds;
         float velocity;
-        GameObject tmp;
+        GameObject vehicle;
         GameObject[] sensors;
         if (parkCar == true)
         {
             parkCounter = 0;
             spotBounds = gameObject.collider.bounds;
-            tmp = GameObject.FindGameObjectWithTag("car");
+            vehicle = GameObject.FindGameObjectWithTag("car");
             // With no car present, carParked keeps its last value.
-            if (tmp)
+            if (vehicle)
             {
                 sensors = GameObject.FindGameObjectsWithTag("carsensor");
-                foreach (GameObject sensors_loopVar in sensors)
+                foreach (GameObject sensor in sensors)
                 {
-                    GameObject sensor = sensors_loopVar;
                     if (spotBounds.Contains(sensor.transform.position))
                     {
                         parkCounter++;
@@ -49,7 +48,7 @@ public class Garage : MonoBehaviour
                 if (parkCounter >= 4)
                 {
                     // The value is in km/h; under 0.5 km/h (about 0.14 m/s) counts as stopped.
-                    velocity = ((tmp.rigidbody.velocity.magnitude * 3.6f));
+                    velocity = ((vehicle.rigidbody.velocity.magnitude * 3.6f));
                     if (!(velocity >= 0.5f))
                     {
                         // Every spot script writes the same shared flag each frame, so with
@@ -71,13 +70,12 @@ public class Garage : MonoBehaviour
         {
             parkCounter = 0;
             spotBounds = gameObject.collider.bounds;
-            tmp = GameObject.FindGameObjectWithTag("trailer");
-            if (tmp)
+            vehicle = GameObject.FindGameObjectWithTag("trailer");
+            if (vehicle)
             {
                 sensors = GameObject.FindGameObjectsWithTag("sensor");
-                foreach (GameObject sensors_loopVar in sensors)
+                foreach (GameObject sensor in sensors)
                 {
-                    GameObject sensor = sensors_loopVar;
                     if (spotBounds.Contains(sensor.transform.position))
                     {
                         parkCounter++;
@@ -87,7 +85,7 @@ public class Garage : MonoBehaviour
                 // car.
                 if (parkCounter >= 5)
                 {
-                    velocity = ((tmp.rigidbody.velocity.magnitude * 3.6f));
+                    velocity = ((vehicle.rigidbody.velocity.magnitude * 3.6f));
                     if (!(velocity >= 0.5f))
                     {
                         gameScript.trailerParked = true;

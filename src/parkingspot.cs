@@ -18,11 +18,11 @@ public class parkingspot : MonoBehaviour
         int parkCounter;
         Bounds spotBounds;
         float velocity;
-        GameObject tmp = GameObject.FindGameObjectWithTag("trailer");
+        GameObject trailer = GameObject.FindGameObjectWithTag("trailer");
         GameObject[] sensors;
 
         // With no trailer in the scene, trailerParked keeps its last value.
-        if (tmp)
+        if (trailer)
         {
             parkCounter = 0;
             spotBounds = gameObject.collider.bounds;
@@ -37,7 +37,7 @@ public class parkingspot : MonoBehaviour
             if (parkCounter >= 5)
             {
                 // Converts m/s to km/h; under 0.5 km/h counts as stopped.
-                velocity = ((tmp.rigidbody.velocity.magnitude * 3.6f));
+                velocity = ((trailer.rigidbody.velocity.magnitude * 3.6f));
                 if (!(velocity >= 0.5f))
                 {
                     gameScript.trailerParked = true;
