@@ -15,10 +15,10 @@ public class Cargo : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision col)
     {
-        var tmp = col.gameObject.tag;
+        var otherTag = col.gameObject.tag;
         // Touching anything except the trailer or another crate, the ground included, counts as
         // lost cargo.
-        if ((tmp != "trailer") && (tmp != "crate"))
+        if ((otherTag != "trailer") && (otherTag != "crate"))
         {
             carScript.LostObject();
         }

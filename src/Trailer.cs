@@ -10,9 +10,9 @@ public class Trailer : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision col)
     {
-        var tmp = col.gameObject.tag;
+        var otherTag = col.gameObject.tag;
         // These tags end the attempt for the truck as well.
-        if ((tmp == "cone") || (tmp == "baricade") || (tmp == "fence") || (tmp == "pole") || (tmp == "garadge") || (tmp == "block") || (tmp == "pipe"))
+        if ((otherTag == "cone") || (otherTag == "baricade") || (otherTag == "fence") || (otherTag == "pole") || (otherTag == "garadge") || (otherTag == "block") || (otherTag == "pipe"))
         {
             carScript.Crashed();
         }
