@@ -12,18 +12,18 @@ public class Wheel : MonoBehaviour
     public virtual void Update()
     {
         RaycastHit hit;
-        Vector3 hitPoint;
+        Vector3 wheelCenter;
         // The ray reaches radius plus suspension. On a hit the wheel center sits one radius above
         // the contact point; otherwise it hangs at full suspension.
         if (Physics.Raycast(wCollider.transform.position, -wCollider.transform.up, out hit, wCollider.radius + wCollider.suspensionDistance))
         {
-            hitPoint = hit.point + wCollider.transform.up * wCollider.radius;
+            wheelCenter = hit.point + wCollider.transform.up * wCollider.radius;
         }
         else
         {
-            hitPoint = wCollider.transform.position - wCollider.transform.up * wCollider.suspensionDistance;
+            wheelCenter = wCollider.transform.position - wCollider.transform.up * wCollider.suspensionDistance;
         }
-        transform.position = hitPoint;
+        transform.position = wheelCenter;
         transform.rotation = wCollider.transform.rotation * Quaternion.Euler(new Vector3(wheelRotation, wCollider.steerAngle, 0));
         // rpm times 6 gives degrees per second (360/60). For example, 100 rpm turns 600 degrees
         // per second.
