@@ -12,7 +12,7 @@ public class hudmainmenu : MonoBehaviour
 	public virtual  void  Start (){}
 	public virtual  void  Update (){}
 	public virtual  void  OnGUI (){ GUI.skin=hud1;
- if(GUI.Button (new Rect((float)(Screen.width/2 - 270),(float)(Screen.height - 100),(float)(540),(float)(100)),"","weblinks"))
+ if(GUI.Button (new Rect(Screen.width/2 - 270,Screen.height - 100,540,100),"","weblinks"))
   {Application.OpenURL(url);}
 
 

@@ -8,9 +8,9 @@ public class hudscriptjs : MonoBehaviour
 	public virtual  void  Start (){}
 	public virtual  void  Update (){}
 	public virtual  void  OnGUI (){ GUI.skin=hud1;
-   GUI.Label(new Rect((float)(Screen.width/2),(float)(Screen.height/2),(float)(400),(float)(200)),"","mainbg");
+   GUI.Label(new Rect(Screen.width/2,Screen.height/2,400,200),"","mainbg");
 
-      GUI.Button(new Rect((float)(100),(float)(100),(float)(100),(float)(100)),"fsdS");
+      GUI.Button(new Rect(100,100,100,100),"fsdS");
 
  }
 	public virtual  void  Main (){}
