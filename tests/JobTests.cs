@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of shared/JOBS.md, then the rules they rest on, all run through the example's scenes.
+/// One test for each thing the scripts do, then the rules those rest on, all run through the example's scenes.
 /// </summary>
 public class JobTests
 {
