@@ -187,7 +187,6 @@ public class Car : MonoBehaviour
             {
                 // Letting go of steering snaps the wheels straight with no easing back.
                 wheelAngle = 0;
-                horizontal = 0;
                 frontRight.steerAngle = 0;
                 frontLeft.steerAngle = 0;
             }
